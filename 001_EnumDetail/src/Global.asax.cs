@@ -32,7 +32,13 @@ namespace EnumDetail
  
 		protected void Session_Start(Object sender, EventArgs e)
 		{
-
+			// Every session value that a page reads comes from Web.config's appSettings.
+			foreach(string key in System.Web.Configuration.WebConfigurationManager.AppSettings.AllKeys)
+			{
+				Session[key] = System.Web.Configuration.WebConfigurationManager.AppSettings[key];
+			}
+			// EnumForm casts it with (int).
+			Session["Session_InterfaceVersion"] = Convert.ToInt32(Session["Session_InterfaceVersion"]);
 		}
 
 		protected void Application_BeginRequest(Object sender, EventArgs e)
