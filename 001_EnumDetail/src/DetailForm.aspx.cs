@@ -33,6 +33,8 @@ namespace EnumDetail
 		/// </summary>
 		protected string ListType;
 		protected System.Web.UI.WebControls.Label FormTitleLabel;
+		protected System.Web.UI.WebControls.Button WriteButton;
+		protected System.Web.UI.WebControls.Button ReNewButton;
 		private void Page_Load(object sender, System.EventArgs e)
 		{
 		}
@@ -95,6 +97,8 @@ namespace EnumDetail
 		/// </summary>
 		private void InitializeComponent()
 		{    
+			this.WriteButton.Click += new System.EventHandler(this.WriteButton_Click);
+			this.ReNewButton.Click += new System.EventHandler(this.ReNewButton_Click);
 			this.Load += new System.EventHandler(this.Page_Load);
 		}
 		#endregion
