@@ -124,12 +124,12 @@ public class Browser
 		return m.Success ? m.Groups[1].Value : null;
 	}
 
-	// the text of the table's rows, a row a string: cells joined by '|', tags left out
+	// the text of the table's rows, a row a string: cells joined by '|', <br> as a space, other tags left out
 	public static List<string> Rows(string html, string tableId)
 	{
 		string table = Regex.Match(html, "<table id=\"" + tableId + "\"[\\s\\S]*?</table>").Value;
 		return Regex.Matches(table, "<tr[\\s\\S]*?</tr>")
-			.Select(row => string.Join("|", Regex.Matches(row.Value, "<t[dh][^>]*>([\\s\\S]*?)</t[dh]>").Select(c => WebUtility.HtmlDecode(Regex.Replace(c.Groups[1].Value, "<[^>]+>", "")).Trim())))
+			.Select(row => string.Join("|", Regex.Matches(row.Value, "<t[dh][^>]*>([\\s\\S]*?)</t[dh]>").Select(c => WebUtility.HtmlDecode(Regex.Replace(c.Groups[1].Value.Replace("<br>", " "), "<[^>]+>", "")).Trim())))
 			.ToList();
 	}
 }
