@@ -15,8 +15,8 @@ public class Site : IDisposable
 
 	public Site() : this(null) {}
 
-	// siteRoot: a site root to host in place of 001_EnumDetail
-	protected Site(string siteRoot)
+	// site: makes a site root in the given folder, hosted in place of 001_EnumDetail
+	protected Site(Func<string, string> site)
 	{
 		DataFile = Path.Combine(Dir, "SampleData.xml");
 		File.Copy(Path.Combine(Root, "stubs/SampleData.xml"), DataFile);
@@ -29,9 +29,9 @@ public class Site : IDisposable
 		info.Environment["PORT"] = port.ToString();
 		info.Environment["WMI_DATA"] = DataFile;
 		info.Environment["NO_BUILD"] = "1";
-		if(siteRoot != null)
+		if(site != null)
 		{
-			info.Environment["SITE"] = siteRoot;
+			info.Environment["SITE"] = site(Dir);
 		}
 		Host = Process.Start(info);
 		Host.OutputDataReceived += (s, e) => {};
