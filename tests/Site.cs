@@ -48,7 +48,11 @@ public class Site : IDisposable
 					return;
 				}
 			}
-			catch(AggregateException) when(DateTime.Now < end && !Host.HasExited) {}
+			catch(AggregateException) {}
+			if(DateTime.Now > end || Host.HasExited)
+			{
+				throw new InvalidOperationException("The site did not start at " + BaseUrl);
+			}
 		}
 	}
 
