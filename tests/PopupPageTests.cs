@@ -66,6 +66,8 @@ public class PopupPageTests
 		Assert.Equal(new[] { "Display name|Admin user", "SNMPv1/v2c|Community|<BR>", "SNMPv3|Security level|authPriv", "User name|admin", "Context name|core",
 			"Authentication password|authsecret", "Authentication protocol|SHA", "Privacy password|privsecret", "Privacy protocol|AES",
 			"SNMPv3 engine ID|80001F8880C71100000000000001", "Description|SNMPv3 read-write user" }, rows);
+		// child views take the same columns
+		Assert.Equal("1|Hub PC 1||", Browser.Rows(browser.Get("EnumObjectForm.aspx?listtype=ChildDevice&ObjectName=hub01"), "EnumTable")[1]);
 	}
 
 	[Fact]

@@ -332,6 +332,10 @@ namespace WebOption
 			ArrayList NInfo = new ArrayList();
 			arrObjectName = new ArrayList();
 			arrObjectType = new ArrayList();
+			arrReadSNMPParameter = new ArrayList();
+			arrWriteSNMPParameter = new ArrayList();
+			arrEngineID = new ArrayList();
+			arrEngineBoots = new ArrayList();
 			ResourceManager rmPortType = new ResourceManager("GetSetlib.PortType", typeof(DetailObject).Assembly);
 			ResourceManager rmNetworkObject = new ResourceManager("GetSetlib.NetworkObjectType", typeof(DetailObject).Assembly);
 
@@ -466,6 +470,10 @@ namespace WebOption
 				}
 				arrObjectName.Add(aChildrenObject[strObjectName]);
 				arrObjectType.Add(aChildrenObject[strNetworkObject[8]]);
+				arrReadSNMPParameter.Add(URLEncodeForJS(aChildrenObject[strNetworkObject[20]].ToString()));
+				arrWriteSNMPParameter.Add(URLEncodeForJS(aChildrenObject[strNetworkObject[21]].ToString()));
+				arrEngineID.Add(aChildrenObject[strNetworkObject[35]]);
+				arrEngineBoots.Add(aChildrenObject[strNetworkObject[36]]);
 			}
 			int index = 0;
 			string[,] TotalInfo = new string[arrObjectType.Count, TitleNum.Length];
