@@ -1,8 +1,8 @@
 /*
  * Stand-in of the management service's WMI provider, behind the System.Management stand-in.
  * The real service polls and commands the machines of the network; this one answers every
- * read, query and method from the sample data file (SampleData.xml beside it; its path is the
- * WMI_DATA setting) and writes Put's values back to that file.
+ * read, query and method from the data file that the WMI_DATA setting names (start.sh gives it
+ * a copy of SampleData.xml beside this file) and writes Put's values back to that file.
  *
  * The file holds one element an instance, named by its class, with its properties as
  * attributes and each string array as repeated child elements. A subnet holds its network
