@@ -73,6 +73,11 @@ public class ListPageTests
 		Assert.Equal("No|Display name|Port status|Port number|IP address|MAC address|Subnet mask|Port type|Description", rows[0]);
 		Assert.Equal("1|Port 1|Linked 1G|1||00:10:20:30:40:01||1000BASE-T|Uplink", rows[1]);
 		Assert.Equal("2|Port 2|Down|2||00:10:20:30:40:02||1000BASE-T|", rows[2]);
+		// Get in the left frame limits the children to the reference characters
+		query = browser.Get("DeviceQuery.aspx?listtype=ChildDevice&ObjectName=sw-core");
+		rows = Browser.Rows(browser.Post(query, "CharFindTextBox", "T 3", "GetButton", "Get"), "EnumTable");
+		Assert.Contains("EnumObjectForm.aspx?ObjectName=sw-core&ReferenceCharacter=T%2b3&listtype=ChildDevice", browser.Url);
+		Assert.Equal(new[] { "1|Port 3|Linked 100M|3||00:10:20:30:40:03||100BASE-TX|" }, rows.Skip(1).SkipLast(1));
 	}
 
 	[Fact]
