@@ -78,6 +78,7 @@ public class ListPageTests
 		rows = Browser.Rows(browser.Post(query, "CharFindTextBox", "T 3", "GetButton", "Get"), "EnumTable");
 		Assert.Contains("EnumObjectForm.aspx?ObjectName=sw-core&ReferenceCharacter=T%2b3&listtype=ChildDevice", browser.Url);
 		Assert.Equal(new[] { "1|Port 3|Linked 100M|3||00:10:20:30:40:03||100BASE-TX|" }, rows.Skip(1).SkipLast(1));
+		Assert.Null(browser.Cookie("Subnet"));
 	}
 
 	[Fact]

@@ -126,7 +126,11 @@ namespace EnumDetail
 					SubnetCookie.Values.Add("0",SubnetList.SelectedValue);
 				}
 				
-				Response.Cookies.Add(SubnetCookie);
+				// The child view has no subnet list: it leaves the device list's cookie as it is.
+				if(ListType == strParentDevice)
+				{
+					Response.Cookies.Add(SubnetCookie);
+				}
 
 				//今まであった接続形態での検索方法
 				string Word = Server.UrlEncode(Request.QueryString[strObjectName]);
