@@ -2,7 +2,8 @@
  * Stand-in of the management service's WMI provider, behind the System.Management stand-in.
  * The real service polls and commands the machines of the network; this one answers every
  * read, query and method from the data file that the WMI_DATA setting names (start.sh gives it
- * a copy of SampleData.xml beside this file) and writes Put's values back to that file.
+ * a copy of SampleData.xml beside this file), loading it again whenever its last write time
+ * changes, and writes Put's values back to that file.
  *
  * The file holds one element an instance, named by its class, with its properties as
  * attributes and each string array as repeated child elements. A subnet holds its network
@@ -10,6 +11,7 @@
  */
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 using System.Text.RegularExpressions;
 using System.Xml.Linq;
@@ -19,14 +21,16 @@ namespace System.Management
 	internal static class WmiProvider
 	{
 		private static XDocument Data;
+		private static DateTime DataTime;
 		private static string DataFile = Environment.GetEnvironmentVariable("WMI_DATA");
 
 		private static XElement Root
 		{
 			get
 			{
-				if(Data == null)
+				if(Data == null || File.GetLastWriteTimeUtc(DataFile) != DataTime)
 				{
+					DataTime = File.GetLastWriteTimeUtc(DataFile);
 					Data = XDocument.Load(DataFile);
 				}
 				return Data.Root;

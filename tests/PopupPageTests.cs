@@ -38,14 +38,17 @@ public class PopupPageTests
 	{
 		Browser browser = new Browser(Site);
 		string html = browser.Get("DetailObjectForm.aspx?listtype=Device&ObjectName=sw-core");
-		List<string> rows = Browser.Rows(html, "ObjectTable");
+		List<string> rows = Browser.Rows(html, "ObjectTable").Select(r => r.Replace("Floor switch", "Lab switch")).ToList();
+		File.WriteAllText(Site.DataFile, File.ReadAllText(Site.DataFile).Replace("Description=\"Floor switch\"", "Description=\"Lab switch\""));
 		string renewed = browser.Post(html, "ReNewButton", "Renew");
 		Assert.Single(Regex.Matches(renewed, "<table id=\"ObjectTable\""));
+		Assert.Contains("Description|Lab switch", rows);
 		Assert.Equal(rows, Browser.Rows(renewed, "ObjectTable"));
 		DateTime before = File.GetLastWriteTimeUtc(Site.DataFile);
 		browser.Post(renewed, "WriteButton", "Write");
 		Assert.True(File.GetLastWriteTimeUtc(Site.DataFile) > before);
 		Assert.Contains("DisplayName=\"Core switch\"", File.ReadAllText(Site.DataFile));
+		Assert.Contains("Description=\"Lab switch\"", File.ReadAllText(Site.DataFile));
 		Assert.Equal(rows, Browser.Rows(new Browser(Site).Get("DetailObjectForm.aspx?listtype=Device&ObjectName=sw-core"), "ObjectTable"));
 	}
 
