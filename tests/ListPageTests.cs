@@ -23,6 +23,10 @@ public class ListPageTests
 		Assert.Equal(26, rows.Count);
 		Assert.Equal("2|File server|IP node|Normal|server01.example.local|192.168.10.5|fe80::10:5 2001:db8::5|00:10:20:30:41:00|192.168.10.6 192.168.10.7|Files", rows[2]);
 		Assert.Equal("24|Lab PC|IP node|Unknown|lab-pc.example.local|10.1.0.20||||", rows[24]);
+		// a request without Accept-Language takes the invariant culture
+		Browser plain = new Browser(Site, null);
+		Assert.Contains("<option value=\"Lab\">Lab(10.1.0.0)</option>", plain.Get("DeviceQuery.aspx?listtype=ParentDevice"));
+		Assert.Equal(rows, Browser.Rows(plain.Get("EnumObjectForm.aspx?listtype=ParentDevice"), "EnumTable"));
 	}
 
 	[Fact]

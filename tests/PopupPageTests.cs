@@ -20,6 +20,7 @@ public class PopupPageTests
 		Assert.Matches("Other IP addresses</td><td align=\"center\"><select size=\"4\" style=\"width:100%;\">\\s*<option value=\"192.168.10.6\">192.168.10.6</option>\\s*<option value=\"192.168.10.7\">192.168.10.7</option>\\s*</select>", html);
 		Assert.Matches("IPv6 addresses</td><td align=\"center\"><select size=\"4\" style=\"width:100%;\">\\s*<option value=\"fe80::10:5\">fe80::10:5</option>\\s*<option value=\"2001:db8::5\">2001:db8::5</option>\\s*</select>", html);
 		Assert.Equal("Object type|IP node", rows[14]);
+		Assert.Equal(rows, Browser.Rows(new Browser(Site, null).Get("DetailObjectForm.aspx?listtype=Device&ObjectName=server01"), "ObjectTable"));
 	}
 
 	[Fact]
@@ -104,6 +105,8 @@ public class PopupPageTests
 		Assert.Contains("<span id=\"WarningLabel\" style=\"color:Red;\">Check at least one column in each list.</span>", html);
 		Assert.Equal("0=1", browser.Cookie("porttitle"));
 		Assert.Contains("window.close()", browser.Post(html, "CloseButton", "Close"));
+		// a language that names no culture takes the invariant one
+		Assert.Contains("<label for=\"DeviceTitleList_0\">Display name</label>", new Browser(Site, "*").Get("ChoiceNetworkObject.aspx"));
 	}
 
 	[Fact]
@@ -120,6 +123,7 @@ public class PopupPageTests
 		html = browser.Post(html, "ActionFilterCheckBoxList$0", null, "ActionFilterCheckBoxList$3", null, "SetButton", "Set");
 		Assert.Contains("Check at least one column.", html);
 		Assert.Contains("window.close()", browser.Post(html, "CloseButton", "Close"));
+		Assert.Contains("name=\"ActionFilterCheckBoxList$3\" checked=\"checked\" value=\"6\"", new Browser(Site, null).Get("ChoiceActionFilter.aspx"));
 	}
 
 	[Fact]
@@ -134,5 +138,7 @@ public class PopupPageTests
 		Assert.Contains("The values were set.", browser.Post(html, "LogInterval", "5", "btnSet", "Set"));
 		Assert.Contains("var TimerInterval = 5;", browser.Get("EnumObjectForm.aspx?listtype=Log"));
 		Assert.Contains("value=\"5\" name=\"LogInterval\"", browser.Get("SetTimeInterval.aspx"));
+		Browser plain = new Browser(Site, null);
+		Assert.Contains("The values were set.", plain.Post(plain.Get("SetTimeInterval.aspx"), "btnSet", "Set"));
 	}
 }

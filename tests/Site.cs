@@ -71,11 +71,15 @@ public class Browser
 	readonly HttpClient Client;
 	readonly Site Site;
 
-	public Browser(Site site)
+	// language: the Accept-Language header, or null to send none
+	public Browser(Site site, string language = "en-US,en;q=0.9")
 	{
 		Site = site;
 		Client = new HttpClient(new HttpClientHandler { CookieContainer = Cookies }) { BaseAddress = new Uri(site.BaseUrl) };
-		Client.DefaultRequestHeaders.Add("Accept-Language", "en-US,en;q=0.9");
+		if(language != null)
+		{
+			Client.DefaultRequestHeaders.Add("Accept-Language", language);
+		}
 	}
 
 	public string Cookie(string name) => Cookies.GetCookies(new Uri(Site.BaseUrl))[name]?.Value;

@@ -56,7 +56,7 @@ namespace EnumDetail
 			//現在のカルチャをセットする。
 
 			string TopLanguage;
-			TopLanguage = Request.UserLanguages[0];
+			TopLanguage = GetTopLanguage();
 			TopLanguage = TopLanguage.Split(';')[0];
 
 			Thread.CurrentThread.CurrentCulture = CultureInfo.CreateSpecificCulture(TopLanguage);

@@ -49,7 +49,7 @@ namespace EnumDetail
 			base.OnInit(e);
 			//現在のカルチャをセットする。
 			string TopLanguage;
-			TopLanguage = Request.UserLanguages[0];
+			TopLanguage = GetTopLanguage();
 			TopLanguage = TopLanguage.Split(';')[0];
 			Thread.CurrentThread.CurrentCulture = CultureInfo.CreateSpecificCulture(TopLanguage);
 			Thread.CurrentThread.CurrentUICulture = new CultureInfo(TopLanguage);

@@ -159,7 +159,7 @@ namespace EnumDetail
 			//現在のカルチャをセットする。
 			//以下リソースが見つからないという可能性もなくはない
 			string TopLanguage;
-			TopLanguage = Request.UserLanguages[0];
+			TopLanguage = GetTopLanguage();
 			TopLanguage = TopLanguage.Split(';')[0];
 			Thread.CurrentThread.CurrentCulture = CultureInfo.CreateSpecificCulture(TopLanguage);
 			Thread.CurrentThread.CurrentUICulture = new CultureInfo(TopLanguage);

@@ -110,7 +110,7 @@ namespace EnumDetail
 			base.OnInit(e);
 
 			//ResourceManager変更
-			string p = Request.UserLanguages[0];
+			string p = GetTopLanguage();
 			// Keeps the first Accept-Language entry without its quality suffix, e.g. "ja;q=0.8"
 			// becomes "ja". CreateSpecificCulture turns a neutral name into a specific culture for
 			// formatting, while the UI culture picks the resource set.

@@ -87,7 +87,7 @@ namespace EnumDetail
 		{
 			//////////////////////////
 			//ResourceManager変更
-			string p = Request.UserLanguages[0];
+			string p = GetTopLanguage();
 			string temp = p;
 			p = temp.Split(';')[0];
 			Thread.CurrentThread.CurrentCulture = CultureInfo.CreateSpecificCulture(p);

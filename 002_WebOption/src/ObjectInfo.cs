@@ -562,6 +562,27 @@ namespace WebOption
 			return decodeStr;
 		}
 
+		/// <summary>
+		/// The first Accept-Language entry without its quality suffix, e.g. "ja" of "ja;q=0.8", or
+		/// "" (the invariant culture) when the request has none or it names no culture, as "*".
+		/// </summary>
+		protected string GetTopLanguage()
+		{
+			string[] Languages = Request.UserLanguages;
+			if(Languages == null || Languages.Length == 0) return "";
+			string TopLanguage = Languages[0].Split(';')[0];
+			try
+			{
+				CultureInfo.CreateSpecificCulture(TopLanguage);
+				new CultureInfo(TopLanguage);
+			}
+			catch(ArgumentException)
+			{
+				return "";
+			}
+			return TopLanguage;
+		}
+
 		#endregion
 	}    
 
