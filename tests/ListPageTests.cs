@@ -1,4 +1,7 @@
 // The list pages: the device frame view, its filter and child view, paging, action filters, the log.
+using System.Net;
+using System.Text.RegularExpressions;
+
 [Collection("site")]
 public class ListPageTests
 {
@@ -98,6 +101,11 @@ public class ListPageTests
 		List<string> hub = Browser.Rows(browser.Get("EnumObjectForm.aspx?listtype=ChildDevice&ObjectName=hub01"), "EnumTable");
 		Assert.StartsWith("No|Display name|Object type|Status|", hub[0]);
 		Assert.StartsWith("2|Hub PC 2|MAC node|Down|", hub[2]);
+		// a child whose name holds a '+' opens through the frame view, as the parent list's rows do
+		File.WriteAllText(Site.DataFile, File.ReadAllText(Site.DataFile).Replace("ObjectName=\"slot2\"", "ObjectName=\"slot+2\""));
+		string link = Regex.Match(browser.Get("EnumObjectForm.aspx?listtype=ChildDevice&ObjectName=chassis01"), "href=\"\\./(FrameNOEnum[^\"]*)\" target=\"_blank\">Slot 2").Groups[1].Value;
+		string right = Regex.Match(browser.Get(WebUtility.HtmlDecode(link)), "name=\"RightFrame\" src=\"\\./([^\"]*)\"").Groups[1].Value;
+		Assert.Equal(2, Browser.Rows(browser.Get(right), "EnumTable").Count);
 	}
 
 	[Fact]

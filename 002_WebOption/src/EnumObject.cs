@@ -468,7 +468,7 @@ namespace WebOption
 						NInfo.Add(aChildrenObject[titleName].ToString());
 					}
 				}
-				arrObjectName.Add(aChildrenObject[strObjectName]);
+				arrObjectName.Add(Server.UrlEncode(aChildrenObject[strObjectName].ToString()));
 				arrObjectType.Add(aChildrenObject[strNetworkObject[8]]);
 				arrReadSNMPParameter.Add(URLEncodeForJS(aChildrenObject[strNetworkObject[20]].ToString()));
 				arrWriteSNMPParameter.Add(URLEncodeForJS(aChildrenObject[strNetworkObject[21]].ToString()));
