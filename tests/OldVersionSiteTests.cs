@@ -42,6 +42,21 @@ public class OldVersionSiteTests : IClassFixture<OldVersionSite>
 		Assert.Equal("11|20|2026/12/06 08:20:00|Trap|swFanFailure|Network object|Core switch|Fan 1 failed", rows[2]);
 		Assert.StartsWith("12|23|2026/12/06 11:41:00|Trap|コールドスタート|", rows[3]);
 		Assert.StartsWith("13|24|2026/12/07 12:48:00|Trap|linkDown|", rows[4]);
+		// the subtype file is closed once read: no process holds it open
+		string file = Path.Combine(Site.Root, "stubs/SubtypeInfo.csv");
+		Assert.DoesNotContain(Directory.GetDirectories("/proc").SelectMany(Descriptors), fd => new FileInfo(fd).LinkTarget == file);
+	}
+
+	static string[] Descriptors(string process)
+	{
+		try
+		{
+			return Directory.GetFiles(Path.Combine(process, "fd"));
+		}
+		catch(Exception e) when(e is IOException || e is UnauthorizedAccessException)
+		{
+			return new string[0];
+		}
 	}
 
 	[Fact]

@@ -490,6 +490,8 @@ namespace WebOption
 				}
 				buffer = sr.ReadLine();
 			}
+			sr.Close();
+			regkey.Close();
 
 			// 名前の指定として、文字列で取れるパターンがあるらしい
 			if( retValue.StartsWith(" \"") )
