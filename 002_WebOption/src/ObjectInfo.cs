@@ -1112,7 +1112,7 @@ namespace WebOption
 		{
 			detailObject = new DetailObject( DetailTable, Identifier );
 			this.ListType = ListType;
-			ObjectName = ObjectName;
+			ObjectName = Identifier;
 			this.InterfaceVersion = InterfaceVersion;
 
 			TitleNum = ActionFilterTitleList;
