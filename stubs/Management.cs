@@ -75,15 +75,20 @@ namespace System.Management
 			}
 			return new ManagementObjectCollection(WmiProvider.Query(Query.QueryString, context as string));
 		}
+
+		// the Dispose methods release nothing: the stand-in holds no WMI handle
+		public void Dispose() {}
 	}
 
-	public class ManagementObjectCollection : IEnumerable
+	public class ManagementObjectCollection : IEnumerable, IDisposable
 	{
 		protected List<ManagementObject> Objects;
 
 		internal ManagementObjectCollection(List<ManagementObject> objects) { Objects = objects; }
 
 		public IEnumerator GetEnumerator() { return Objects.GetEnumerator(); }
+
+		public void Dispose() {}
 	}
 
 	public class ManagementBaseObject
@@ -118,6 +123,8 @@ namespace System.Management
 		{
 			Properties[propertyName] = propertyValue;
 		}
+
+		public void Dispose() {}
 	}
 
 	public class ManagementObject : ManagementBaseObject

@@ -410,7 +410,10 @@ namespace EnumDetail
 				foreach(ManagementObject ret in mc)
 				{
 					SubnetList.Add(ret["SubnetName"].ToString());
+					ret.Dispose();
 				}
+				mc.Dispose();
+				Con.searcher.Dispose();
 				string[] Subnet = new string[SubnetList.Count];
 				for(int i=0; i<SubnetList.Count; i++)
 				{

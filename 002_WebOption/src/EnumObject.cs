@@ -591,7 +591,8 @@ namespace WebOption
 			ManagementObjectSearcher searcher = new ManagementObjectSearcher(scope, query, options);
 
 			ArrayList LogArray = new ArrayList();
-			foreach(ManagementObject result in searcher.Get())
+			ManagementObjectCollection results = searcher.Get();
+			foreach(ManagementObject result in results)
 			{
 				for(int i = 0; i < LogObject.LogTitle.Length; i++)
 				{
@@ -613,6 +614,8 @@ namespace WebOption
 					}
 				}
 			}
+			results.Dispose();
+			searcher.Dispose();
 			int index = 0;
 			int cnt = TitleNum.Length;
 			int LogNum = LogArray.Count / cnt;
