@@ -1,13 +1,13 @@
 #!/usr/bin/env bash
-# Builds the site, then hosts 001_EnumDetail in Mono's ASP.NET: fastcgi-mono-server4 behind
+# Builds the site, then hosts EnumDetail in Mono's ASP.NET: fastcgi-mono-server4 behind
 # nginx, both on 127.0.0.1, in the foreground; both end when this script ends.
 # Settings: PORT, the web port (8080); WMI_DATA, the data file of the WMI stand-in (a copy of
-# stubs/SampleData.xml for this run); SITE, the site root (001_EnumDetail); NO_BUILD=1 skips the build.
+# stubs/SampleData.xml for this run); SITE, the site root (EnumDetail); NO_BUILD=1 skips the build.
 set -eu
 cd "$(dirname "$0")"
 PORT=${PORT:-8080}
-SITE=$(realpath "${SITE:-001_EnumDetail}")
-[ -n "${NO_BUILD:-}" ] || dotnet build 001_EnumDetail/EnumDetail.csproj -nologo -v q
+SITE=$(realpath "${SITE:-EnumDetail}")
+[ -n "${NO_BUILD:-}" ] || dotnet build EnumDetail/EnumDetail.csproj -nologo -v q
 run=$(mktemp -d)
 trap 'kill $(jobs -p) 2>/dev/null; wait; rm -rf "$run"' EXIT
 trap 'exit 143' TERM INT

@@ -8,7 +8,7 @@ public class OldVersionSite : Site
 
 	static string Copy(string dir)
 	{
-		string from = Path.Combine(Root, "001_EnumDetail");
+		string from = Path.Combine(Root, "EnumDetail");
 		string site = Path.Combine(dir, "site");
 		Directory.CreateDirectory(Path.Combine(site, "bin"));
 		foreach(string file in Directory.GetFiles(from).Concat(Directory.GetFiles(Path.Combine(from, "bin"))))

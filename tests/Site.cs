@@ -15,7 +15,7 @@ public class Site : IDisposable
 
 	public Site() : this(null) {}
 
-	// site: makes a site root in the given folder, hosted in place of 001_EnumDetail
+	// site: makes a site root in the given folder, hosted in place of EnumDetail
 	protected Site(Func<string, string> site)
 	{
 		DataFile = Path.Combine(Dir, "SampleData.xml");
