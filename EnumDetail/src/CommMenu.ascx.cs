@@ -52,38 +52,38 @@ namespace EnumDetail
 		/// </summary>
 		private void SetDisable()
 		{
-			string RowUrl = Request.RawUrl;
+			string RawUrl = Request.RawUrl;
 			string KIND ="listtype=ParentDevice";
 
-			if(RowUrl.IndexOf(Menu.NavigateUrl) != -1)
+			if(RawUrl.IndexOf(Menu.NavigateUrl) != -1)
 			{
 				Menu.NavigateUrl="";
 			}
-			else if(RowUrl.IndexOf(Subnet.NavigateUrl) != -1)
+			else if(RawUrl.IndexOf(Subnet.NavigateUrl) != -1)
 			{
 				Subnet.NavigateUrl="";
 			}
-			else if(RowUrl.IndexOf(Vlan.NavigateUrl) != -1)
+			else if(RawUrl.IndexOf(Vlan.NavigateUrl) != -1)
 			{
 				Vlan.NavigateUrl="";
 			}
-			else if(RowUrl.IndexOf(KIND) != -1)
+			else if(RawUrl.IndexOf(KIND) != -1)
 			{
 				EnumDevice.NavigateUrl="";
 			}
-			else if(RowUrl.IndexOf(EnumFilter.NavigateUrl) != -1)
+			else if(RawUrl.IndexOf(EnumFilter.NavigateUrl) != -1)
 			{
 				EnumFilter.NavigateUrl="";
 			}
-			else if(RowUrl.IndexOf(Task.NavigateUrl) != -1)
+			else if(RawUrl.IndexOf(Task.NavigateUrl) != -1)
 			{
 				Task.NavigateUrl="";
 			}
-			else if(RowUrl.IndexOf(Log.NavigateUrl) != -1)
+			else if(RawUrl.IndexOf(Log.NavigateUrl) != -1)
 			{
 				Log.NavigateUrl="";
 			}
-			else if(RowUrl.IndexOf(Set.NavigateUrl) != -1)
+			else if(RawUrl.IndexOf(Set.NavigateUrl) != -1)
 			{
 				Set.NavigateUrl="";
 			}
@@ -94,10 +94,10 @@ namespace EnumDetail
 		/// </summary>
 		private void SetTargetTag()
 		{
-			string RowUrl = Request.RawUrl;
+			string RawUrl = Request.RawUrl;
 			string KIND ="listtype=ParentDevice";
 
-			if(RowUrl.IndexOf(KIND) == -1)
+			if(RawUrl.IndexOf(KIND) == -1)
 			{
 				this.Login.Target = "";
 				this.Menu.Target = "";

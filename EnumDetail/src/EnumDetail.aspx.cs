@@ -51,8 +51,8 @@ namespace EnumDetail
 		/// </summary>
 		protected int TimerInterval = 0;
 		/// <summary>
-		/// The column and node-type arrays below are filled by GetCookie2 from cookie subkeys, or
-		/// from defaults when the cookie is absent.
+		/// The column and node-type arrays below are filled by GetCookieNumbers from cookie
+		/// subkeys, or from defaults when the cookie is absent.
 		/// </summary>
 		private int[] AFTitle;
 		private int[] DeviceTitle;
@@ -132,9 +132,9 @@ namespace EnumDetail
 					OpenSetEnumForm.Text = NORM.GetString(strFormTitle);
 					OpenSetEnumForm.NavigateUrl = "JavaScript:SetNOWindowOpen('./ChoiceNetworkObject.aspx')";
 					FormTitleLabel.Text = FrontPageRM.GetString(strNetworkObjectTitle);
-					DeviceTitle = GetCookie2(strDeviceTitle);
-					PortTitle = GetCookie2(strPortTitle);
-					NodeTypeList = GetCookie2(strNodeType);
+					DeviceTitle = GetCookieNumbers(strDeviceTitle);
+					PortTitle = GetCookieNumbers(strPortTitle);
+					NodeTypeList = GetCookieNumbers(strNodeType);
 					// Comes from the subnet cookie, or from WMI when there is no cookie.
 					Subnet = GetSubnet();
 					BasicObject = new NetworkObject(EnumTable, NodeTypeList, Subnet, FindChar, DeviceTitle, PortTitle, ListType);
@@ -146,8 +146,8 @@ namespace EnumDetail
 					OpenSetEnumForm.Text = RM.GetString(strFormTitle);
 					OpenSetEnumForm.NavigateUrl = "JavaScript:SetNOWindowOpen('./ChoiceNetworkObject.aspx')";
 					FormTitleLabel.Text = FrontPageRM.GetString(strNetworkObjectTitle);
-					DeviceTitle = GetCookie2(strDeviceTitle);
-					PortTitle = GetCookie2(strPortTitle);
+					DeviceTitle = GetCookieNumbers(strDeviceTitle);
+					PortTitle = GetCookieNumbers(strPortTitle);
 					BasicObject = new NetworkObject(EnumTable, null, null, FindChar, DeviceTitle, PortTitle, ListType);
 					BasicObject.Object_Name = Server.UrlDecode(GetQueryString(strObjectName));
 					BasicObject.enumShowNum = DefaultShowNum;
@@ -157,7 +157,7 @@ namespace EnumDetail
 					// Convert.ToInt32 turns a missing session entry into 0 here.
 					TimerInterval = Convert.ToInt32(Session["Session_LogPoll"]);
           int InterfaceVersion = Convert.ToInt32(Session["Session_InterfaceVersion"]);
-					LogTitle = GetCookie2(strLogTitle);
+					LogTitle = GetCookieNumbers(strLogTitle);
 					BasicObject = new LogObject(EnumTable, ListType, LogTitle, "", InterfaceVersion);
 					(BasicObject as LogObject).ObjectType = Convert.ToInt32(Session["Session_LogType"]);
 					// Log pages use the session's page size rather than DefaultShowNum.
@@ -168,17 +168,17 @@ namespace EnumDetail
           // Any other ListType, including none, is handled as an action filter list. This direct
           // cast throws on a missing session entry, whereas Convert.ToInt32 in the log branch
           // would give 0.
-          int InterfaceVersion1 = (int)Session["Session_InterfaceVersion"];
+          int InterfaceVersion = (int)Session["Session_InterfaceVersion"];
 					TimerInterval = Convert.ToInt32(Session["Session_EventFilterPoll"]);
 					ResourceManager AFRM = new ResourceManager("EnumDetail.FrontPageCAFT", typeof(ChoiceActionFilterForm).Assembly);
 					OpenSetEnumForm.Text = AFRM.GetString(strFormTitle);
 					OpenSetEnumForm.NavigateUrl = "JavaScript:SetAFWindowOpen('./ChoiceActionFilter.aspx')";
 					FormTitleLabel.Text = FrontPageRM.GetString(strActionFilterTitle);
-					AFTitle = GetCookie2(strAFTitle);
+					AFTitle = GetCookieNumbers(strAFTitle);
 					// Cleared so action filter lists never use the reference character from the
 					// query.
 					FindChar = "";
-					BasicObject = new ActionFilter(EnumTable, ListType, AFTitle, FindChar, InterfaceVersion1);
+					BasicObject = new ActionFilter(EnumTable, ListType, AFTitle, FindChar, InterfaceVersion);
 					BasicObject.enumShowNum = DefaultShowNum;
 			}
 			// Log lists get their page lists before any data is loaded and start on the last item.
@@ -338,7 +338,7 @@ namespace EnumDetail
 		/// <summary>
 		/// Returns an empty string when the cookie is absent.
 		/// </summary>
-		private string GetCookie1(string CookieName)//Subnet
+		private string GetCookieValue(string CookieName)//Subnet
 		{
 			HttpCookie hp = Request.Cookies[CookieName];
 			if(hp == null) return "";
@@ -364,7 +364,7 @@ namespace EnumDetail
 		/// and 5 give {0, 3, 5}. Without the cookie it returns a default list for known names and
 		/// null for any other name. A non-numeric subkey makes Convert.ToInt32 throw.
 		/// </summary>
-		private int[] GetCookie2(string CookieName)
+		private int[] GetCookieNumbers(string CookieName)
 		{
 			HttpCookie hp = Request.Cookies[CookieName];
 			if(hp == null)

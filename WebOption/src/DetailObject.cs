@@ -100,18 +100,18 @@ namespace WebOption
 				}
 				else if(TitleNum[i] == 6)
 				{
-					string Ifindex = "";
-					string [] Ifindexes = MgntObj[strNetworkObject[6]] as string [];
-					if (Ifindexes.Length > 0)
+					string Ipv6Address = "";
+					string [] Ipv6Addresses = MgntObj[strNetworkObject[6]] as string [];
+					if (Ipv6Addresses.Length > 0)
 					{
-						Ifindex += Ifindexes[0];
-						for(int j = 1;j < Ifindexes.Length;j++)
+						Ipv6Address += Ipv6Addresses[0];
+						for(int j = 1;j < Ipv6Addresses.Length;j++)
 						{
-							Ifindex = Ifindex + "," + Ifindexes[j];
+							Ipv6Address = Ipv6Address + "," + Ipv6Addresses[j];
 						}
 					}
 					
-					Object[i] = Ifindex;
+					Object[i] = Ipv6Address;
 				}
 				else
 				{
