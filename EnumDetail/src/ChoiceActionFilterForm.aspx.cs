@@ -57,7 +57,6 @@ namespace EnumDetail
 
 			string TopLanguage;
 			TopLanguage = GetTopLanguage();
-			TopLanguage = TopLanguage.Split(';')[0];
 
 			Thread.CurrentThread.CurrentCulture = CultureInfo.CreateSpecificCulture(TopLanguage);
 			Thread.CurrentThread.CurrentUICulture = new CultureInfo(TopLanguage);
@@ -198,7 +197,7 @@ namespace EnumDetail
 			for(int i = 0; i < ActionFilterTitleList.Length; i++)
 			{
 				ListItem item = new ListItem();
-				item.Text = ActionFilterTitleRM.GetString(((int)ActionFilterTitleList[i]).ToString());
+				item.Text = ActionFilterTitleRM.GetString(ActionFilterTitleList[i].ToString());
 				item.Value = ActionFilterTitleList[i].ToString();
 				if(ActionFilterSelectedList[i] == Selected)
 				{

@@ -137,7 +137,7 @@ namespace EnumDetail
 				{
 					int NodeNum  = DeviceTitleListNum[i];
 					ListItem item = new ListItem();
-					item.Text = NOTitleRM.GetString(((int)NodeNum).ToString());
+					item.Text = NOTitleRM.GetString(NodeNum.ToString());
 					item.Value = NodeNum.ToString();
 					if(DeviceSelectedList[i] == Selected)
 					{
@@ -153,7 +153,7 @@ namespace EnumDetail
 				{
 					int NodeNum  = PortTitleListNum[i];
 					ListItem item = new ListItem();
-					item.Text = NOTitleRM.GetString(((int)NodeNum).ToString());
+					item.Text = NOTitleRM.GetString(NodeNum.ToString());
 					item.Value = NodeNum.ToString();
 					if(PortSelectedList[i] == Selected)
 					{
@@ -180,7 +180,6 @@ namespace EnumDetail
 
 			string TopLanguage;
 			TopLanguage = GetTopLanguage();
-			TopLanguage = TopLanguage.Split(';')[0];
 
 			Thread.CurrentThread.CurrentCulture = CultureInfo.CreateSpecificCulture(TopLanguage);
 			Thread.CurrentThread.CurrentUICulture = new CultureInfo(TopLanguage);

@@ -50,7 +50,6 @@ namespace EnumDetail
 			//現在のカルチャをセットする。
 			string TopLanguage;
 			TopLanguage = GetTopLanguage();
-			TopLanguage = TopLanguage.Split(';')[0];
 			Thread.CurrentThread.CurrentCulture = CultureInfo.CreateSpecificCulture(TopLanguage);
 			Thread.CurrentThread.CurrentUICulture = new CultureInfo(TopLanguage);
 

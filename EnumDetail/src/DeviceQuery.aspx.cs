@@ -160,7 +160,6 @@ namespace EnumDetail
 			//以下リソースが見つからないという可能性もなくはない
 			string TopLanguage;
 			TopLanguage = GetTopLanguage();
-			TopLanguage = TopLanguage.Split(';')[0];
 			Thread.CurrentThread.CurrentCulture = CultureInfo.CreateSpecificCulture(TopLanguage);
 			Thread.CurrentThread.CurrentUICulture = new CultureInfo(TopLanguage);
 			FPRM = new ResourceManager("EnumDetail.FrontPageCNT",typeof(DeviceQuery).Assembly);

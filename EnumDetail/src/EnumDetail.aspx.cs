@@ -111,11 +111,9 @@ namespace EnumDetail
 
 			//ResourceManager変更
 			string p = GetTopLanguage();
-			// Keeps the first Accept-Language entry without its quality suffix, e.g. "ja;q=0.8"
-			// becomes "ja". CreateSpecificCulture turns a neutral name into a specific culture for
+			// The first Accept-Language entry without its quality suffix, e.g. "ja;q=0.8" gives
+			// "ja". CreateSpecificCulture turns a neutral name into a specific culture for
 			// formatting, while the UI culture picks the resource set.
-			string temp = p;
-			p = temp.Split(';')[0];
 			Thread.CurrentThread.CurrentCulture = CultureInfo.CreateSpecificCulture(p);
 			Thread.CurrentThread.CurrentUICulture = new CultureInfo(p);
 		  FrontPageRM = new ResourceManager("EnumDetail.EnumFrontPage", typeof(EnumForm).Assembly);
@@ -265,7 +263,6 @@ namespace EnumDetail
 		private void NumberList_SelectedIndexChanged(object sender, System.EventArgs e)
 		{
 			DropDownList DL = sender as DropDownList;
-			int ItemCount = DL.Items.Count;
 			Top_NumberList.SelectedIndex = DL.SelectedIndex;
 			Buttom_NumberList.SelectedIndex = DL.SelectedIndex;
 			BasicObject.SelectNum = Convert.ToInt32(Top_NumberList.SelectedValue);
@@ -325,7 +322,7 @@ namespace EnumDetail
 			}
 			else
 			{
-				Top_NumberList.SelectedIndex = SelectNum;;
+				Top_NumberList.SelectedIndex = SelectNum;
 				Buttom_NumberList.SelectedIndex = SelectNum;
 			}
 			BasicObject.SelectNum = Convert.ToInt32(Top_NumberList.SelectedValue);

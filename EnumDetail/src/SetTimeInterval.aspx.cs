@@ -88,8 +88,6 @@ namespace EnumDetail
 			//////////////////////////
 			//ResourceManager変更
 			string p = GetTopLanguage();
-			string temp = p;
-			p = temp.Split(';')[0];
 			Thread.CurrentThread.CurrentCulture = CultureInfo.CreateSpecificCulture(p);
 			Thread.CurrentThread.CurrentUICulture = new CultureInfo(p);
 			ResourceManager RM = new ResourceManager("EnumDetail.FrontPageInterval", typeof(SetTimeInterval).Assembly);

@@ -272,8 +272,7 @@ namespace WebOption
 					else if (WriteFlag[j] == ListBoxFlag)
 					{
 						ListBox list = new ListBox();
-						string str = NO[j];
-						string[] strArray = str.Split(',');
+						string[] strArray = NO[j].Split(',');
 						
 						list.Width = Unit.Percentage(100);
 						

@@ -489,14 +489,13 @@ namespace WebOption
 		
 		public string[,] GetActionFilter()
 		{
-			string WMIManagePath = WMINameSpace;
 			string ActionFilterQuery = "SELECT * FROM ActionFilter";
 			string filterName = "Identifier";
 
 			ArrayList alObjectInfo = new ArrayList();
 			arrObjectName = new ArrayList();
 
-			Connect conn = new Connect(WMIManagePath, ActionFilterQuery);
+			Connect conn = new Connect(WMINameSpace, ActionFilterQuery);
 
 			foreach(ManagementObject aFilter in conn.searcher.Get())
 			{

@@ -120,10 +120,10 @@ namespace WebOption
 					rtnString = ObjectTypeRM.GetString(Target);
 					break;
 				case 7: //送信元/相手先 ex 127.0.0.1(192.168.100.1 192.168.200.100)
-					rtnString = (string)Server.HtmlEncode(Target);
+					rtnString = Server.HtmlEncode(Target);
 					break;
 				case 10: //オブジェクト ex SwitchPPPAuthenticationMode
-					rtnString = (string)Server.HtmlEncode(Target);
+					rtnString = Server.HtmlEncode(Target);
 					break;
 				case 2: //時刻
 					rtnString = FormatTime(Target);

@@ -132,7 +132,7 @@ namespace WebOption
 				{
 					//条件のログ書換えか一覧用か出力を分ける
 					if (Target == "") rtnString = "<BR>";
-					else rtnString = (string)Server.HtmlEncode(Target);
+					else rtnString = Server.HtmlEncode(Target);
 					break;
 				}
 			}
