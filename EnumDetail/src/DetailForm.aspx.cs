@@ -56,7 +56,7 @@ namespace EnumDetail
 			FPRM = new ResourceManager("EnumDetail.FrontPageNO", typeof(DetailForm).Assembly);
 			ListType = Request.QueryString[strListType];
 			string ObjectName = Request.QueryString[strObjectName];
-			int InterfaceVersion = Convert.ToInt32(Session["Session_InterfaceVersion"]);
+			int InterfaceVersion = Convert.ToInt32(Session[Session_InterfaceVersion]);
 			if(ListType == strDevice || ListType == strDeviceFromPort || 
 				ListType == strPort || ListType == strStack) 
 			{

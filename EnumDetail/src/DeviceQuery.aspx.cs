@@ -90,7 +90,7 @@ namespace EnumDetail
 				if(ListType == strParentDevice)
 				{
 					string WQL = "SELECT SubnetName, NetworkID FROM Subnet";
-					Connect con = new Connect("\\\\.\\root\\FenneVel\\SwimManager",WQL);
+					Connect con = new Connect(WMINameSpace,WQL);
 					foreach(ManagementObject obj in con.searcher.Get())
 					{
 						string SubnetItemValue = obj["SubnetName"].ToString() +
@@ -137,7 +137,7 @@ namespace EnumDetail
 				string FilterWord = Server.UrlEncode(CharFindTextBox.Text);
 				FilterWord = Server.UrlEncode(FilterWord);
 				string RedirectURL;
-				RedirectURL = "./EnumObjectForm.aspx?";
+				RedirectURL = EnumObjectFormURL + "?";
 				RedirectURL += strObjectName + "=" + Word;
 				RedirectURL += "&" + strReferenceCharacter + "=" + FilterWord;
 				RedirectURL += "&" + strListType + "=" + Request.QueryString[strListType];

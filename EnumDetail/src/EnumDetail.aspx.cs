@@ -128,7 +128,7 @@ namespace EnumDetail
 			{
           ResourceManager NORM = new ResourceManager("EnumDetail.FrontPageCNT", typeof(ChoiceForm).Assembly);
 					OpenSetEnumForm.Text = NORM.GetString(strFormTitle);
-					OpenSetEnumForm.NavigateUrl = "JavaScript:SetNOWindowOpen('./ChoiceNetworkObject.aspx')";
+					OpenSetEnumForm.NavigateUrl = "JavaScript:SetNOWindowOpen('" + ChoiceNetworkObjectURL + "')";
 					FormTitleLabel.Text = FrontPageRM.GetString(strNetworkObjectTitle);
 					DeviceTitle = GetCookieNumbers(strDeviceTitle);
 					PortTitle = GetCookieNumbers(strPortTitle);
@@ -142,7 +142,7 @@ namespace EnumDetail
 			{
           ResourceManager RM = new ResourceManager("EnumDetail.FrontPageCNT", typeof(ChoiceForm).Assembly);
 					OpenSetEnumForm.Text = RM.GetString(strFormTitle);
-					OpenSetEnumForm.NavigateUrl = "JavaScript:SetNOWindowOpen('./ChoiceNetworkObject.aspx')";
+					OpenSetEnumForm.NavigateUrl = "JavaScript:SetNOWindowOpen('" + ChoiceNetworkObjectURL + "')";
 					FormTitleLabel.Text = FrontPageRM.GetString(strNetworkObjectTitle);
 					DeviceTitle = GetCookieNumbers(strDeviceTitle);
 					PortTitle = GetCookieNumbers(strPortTitle);
@@ -153,24 +153,24 @@ namespace EnumDetail
 			else if(ListType == strLog)
 			{
 					// Convert.ToInt32 turns a missing session entry into 0 here.
-					TimerInterval = Convert.ToInt32(Session["Session_LogPoll"]);
-          int InterfaceVersion = Convert.ToInt32(Session["Session_InterfaceVersion"]);
+					TimerInterval = Convert.ToInt32(Session[Session_Log]);
+          int InterfaceVersion = Convert.ToInt32(Session[Session_InterfaceVersion]);
 					LogTitle = GetCookieNumbers(strLogTitle);
 					BasicObject = new LogObject(EnumTable, ListType, LogTitle, "", InterfaceVersion);
-					(BasicObject as LogObject).ObjectType = Convert.ToInt32(Session["Session_LogType"]);
+					(BasicObject as LogObject).ObjectType = Convert.ToInt32(Session[Session_LogType]);
 					// Log pages use the session's page size rather than DefaultShowNum.
-					BasicObject.enumShowNum = Convert.ToInt32(Session["Session_LogNum"]);
+					BasicObject.enumShowNum = Convert.ToInt32(Session[Session_LogNum]);
 			}
 			else
 			{
           // Any other ListType, including none, is handled as an action filter list. This direct
           // cast throws on a missing session entry, whereas Convert.ToInt32 in the log branch
           // would give 0.
-          int InterfaceVersion = (int)Session["Session_InterfaceVersion"];
-					TimerInterval = Convert.ToInt32(Session["Session_EventFilterPoll"]);
+          int InterfaceVersion = (int)Session[Session_InterfaceVersion];
+					TimerInterval = Convert.ToInt32(Session[Session_EventFilter]);
 					ResourceManager AFRM = new ResourceManager("EnumDetail.FrontPageCAFT", typeof(ChoiceActionFilterForm).Assembly);
 					OpenSetEnumForm.Text = AFRM.GetString(strFormTitle);
-					OpenSetEnumForm.NavigateUrl = "JavaScript:SetAFWindowOpen('./ChoiceActionFilter.aspx')";
+					OpenSetEnumForm.NavigateUrl = "JavaScript:SetAFWindowOpen('" + ChoiceActionFilterURL + "')";
 					FormTitleLabel.Text = FrontPageRM.GetString(strActionFilterTitle);
 					AFTitle = GetCookieNumbers(strAFTitle);
 					// Cleared so action filter lists never use the reference character from the
@@ -353,7 +353,7 @@ namespace EnumDetail
       BasicObject.Enum_Data = BasicObject.GetEnumObject();
 			BasicObject.EnumLocalizer();
 			FormTitleLabel.Text = FrontPageRM.GetString(strLogTitle);
-      FormTitleLabel.Text += "(" + RM.GetString(Session["Session_LogType"].ToString()) + " : " + BasicObject.Enum_Data.GetLength(0) + ")";
+      FormTitleLabel.Text += "(" + RM.GetString(Session[Session_LogType].ToString()) + " : " + BasicObject.Enum_Data.GetLength(0) + ")";
 		}
 
 		/// <summary>
@@ -391,7 +391,7 @@ namespace EnumDetail
 
 		/// <summary>
 		/// Uses the cookie's URL-decoded subkey values when present. Otherwise it returns every
-		/// SubnetName of the WMI Subnet class in the namespace at strGetPath, in the order WMI
+		/// SubnetName of the WMI Subnet class in WMINameSpace, in the order WMI
 		/// returns them.
 		/// </summary>
 		private string[] GetSubnet()
@@ -400,9 +400,8 @@ namespace EnumDetail
 			if(hp == null)
 			{
 				System.Collections.ArrayList SubnetList = new System.Collections.ArrayList();
-				const string strGetPath = "\\\\.\\root\\FenneVel\\SwimManager";
 				const string strQuery = "SELECT SubnetName FROM Subnet";
-				WebOption.Connect Con = new WebOption.Connect(strGetPath, strQuery);
+				WebOption.Connect Con = new WebOption.Connect(WMINameSpace, strQuery);
 				ManagementObjectCollection mc = Con.searcher.Get();
 				foreach(ManagementObject ret in mc)
 				{

@@ -27,12 +27,12 @@ namespace EnumDetail
 		{
 			if(!this.IsPostBack)
 			{
-				HttpCookie hp = Request.Cookies["Subnet"];
+				HttpCookie hp = Request.Cookies[strSubnet];
 				if(hp != null)
 				{
 					// A response cookie with a past expiry makes the browser delete its stored
 					// copy.
-					Response.Cookies["Subnet"].Expires = DateTime.Now.AddDays(-1);
+					Response.Cookies[strSubnet].Expires = DateTime.Now.AddDays(-1);
 				}
 			}
 		}
@@ -49,14 +49,14 @@ namespace EnumDetail
 			// Any other ListType, including none, produces a child-device view.
 			if(ListType == strParentDevice)
 			{
-          LiteralLeftFrame.Text = "./DeviceQuery.aspx?"+strListType+"="+strParentDevice;
-          LiteralRightFrame.Text = "./EnumObjectForm.aspx?"+strListType+"="+strParentDevice;
+          LiteralLeftFrame.Text = DeviceQueryURL+"?"+strListType+"="+strParentDevice;
+          LiteralRightFrame.Text = EnumObjectFormURL+"?"+strListType+"="+strParentDevice;
 				return;
 			}
 			// Encoded again because the name goes back into both frame query strings.
 			string ObjectName = Server.UrlEncode(Request.QueryString[strObjectName]);
-        LiteralLeftFrame.Text = "./DeviceQuery.aspx?"+strListType+"="+strChildDevice+"&"+strObjectName+"="+ObjectName;
-        LiteralRightFrame.Text = "./EnumObjectForm.aspx?"+strListType+"="+strChildDevice+"&"+strObjectName+"="+ObjectName;
+        LiteralLeftFrame.Text = DeviceQueryURL+"?"+strListType+"="+strChildDevice+"&"+strObjectName+"="+ObjectName;
+        LiteralRightFrame.Text = EnumObjectFormURL+"?"+strListType+"="+strChildDevice+"&"+strObjectName+"="+ObjectName;
 		}
 		#endregion
 

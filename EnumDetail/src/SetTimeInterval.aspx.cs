@@ -44,13 +44,13 @@ namespace EnumDetail
 			if(!this.IsPostBack)
 			{
 				// Every one of these session keys must already be set, or ToString throws.
-				SubnetInterval.Text = Session["Session_SubnetPoll"].ToString();
-				VlanInterval.Text = Session["Session_VlanPoll"].ToString();
-				DevicePortInterval.Text = Session["Session_DevicePortPoll"].ToString();
-				EventFilterInterval.Text = Session["Session_EventFilterPoll"].ToString();
-				TaskInterval.Text = Session["Session_TaskPoll"].ToString();
-				LogInterval.Text = Session["Session_LogPoll"].ToString();
-				ScriptTimeOut.Text = Session["Session_ScriptTimeOut"].ToString();
+				SubnetInterval.Text = Session[Session_Subnet].ToString();
+				VlanInterval.Text = Session[Session_Vlan].ToString();
+				DevicePortInterval.Text = Session[Session_DevicePort].ToString();
+				EventFilterInterval.Text = Session[Session_EventFilter].ToString();
+				TaskInterval.Text = Session[Session_Task].ToString();
+				LogInterval.Text = Session[Session_Log].ToString();
+				ScriptTimeOut.Text = Session[Session_ScriptTimeOut].ToString();
 				// Session.Timeout is in minutes.
 				SessionTimeOut.Text = Session.Timeout.ToString();
 			}
@@ -97,13 +97,13 @@ namespace EnumDetail
 				{
           // The intervals are stored as text; EnumForm reads the log and event filter ones back
           // with Convert.ToInt32.
-          Session["Session_SubnetPoll"] = SubnetInterval.Text;
-          Session["Session_VlanPoll"] = VlanInterval.Text;
-          Session["Session_DevicePortPoll"] = DevicePortInterval.Text;
-          Session["Session_EventFilterPoll"] = EventFilterInterval.Text;
-          Session["Session_TaskPoll"] = TaskInterval.Text;
-          Session["Session_LogPoll"] = LogInterval.Text;
-          Session["Session_ScriptTimeOut"] = ScriptTimeOut.Text;
+          Session[Session_Subnet] = SubnetInterval.Text;
+          Session[Session_Vlan] = VlanInterval.Text;
+          Session[Session_DevicePort] = DevicePortInterval.Text;
+          Session[Session_EventFilter] = EventFilterInterval.Text;
+          Session[Session_Task] = TaskInterval.Text;
+          Session[Session_Log] = LogInterval.Text;
+          Session[Session_ScriptTimeOut] = ScriptTimeOut.Text;
 					// Convert.ToInt32 throws for digit strings beyond the int range, and the catch
 					// turns that into the failure message. The session writes above have already
 					// happened and stay changed.

@@ -63,7 +63,7 @@ namespace WebOption
 			//ネットワークオブジェクトを取得する。
 		{
 			ObjectName = ConvertParameters(ObjectName);
-			string WmiPath = "\\\\.\\root\\FenneVel\\SwimManager:NetworkObject." + strObjectName
+			string WmiPath = NetworkObjectPath + "." + strObjectName
 				+ "=\"" + ObjectName + "\"";
 			ManagementObject MgntObj = new ManagementObject(WmiPath);
 			string [] Object = new string [TitleNum.Length];
@@ -187,7 +187,7 @@ namespace WebOption
 			//アクションフィルタの情報を取得する。
 		{
 			ObjectName = ConvertParameters(ObjectName);
-			string WmiPath = "\\\\.\\root\\FenneVel\\SwimManager:ActionFilter.Identifier=\""
+			string WmiPath = ActionFilterPath + ".Identifier=\""
 					+ ObjectName + "\"";
 			ManagementObject MgntObj = new ManagementObject(WmiPath);
 			string [] ActionFilter = new string [TitleNum.Length];
@@ -222,7 +222,7 @@ namespace WebOption
 			//SNMPパラメータの情報を取得する。
 		{
 			ObjectName = ConvertParameters(ObjectName);
-			string WmiPath = "\\\\.\\root\\FenneVel\\SwimManager:SNMPParameter.ObjectName=\""
+			string WmiPath = SNMPParameterPath + ".ObjectName=\""
 					+ ObjectName + "\"";
 			ManagementObject MgntObj = new ManagementObject(WmiPath);
 			string [] SNMPParameter = new string [TitleNum.Length];
@@ -436,8 +436,8 @@ namespace WebOption
 		{
 			ObjectName = ConvertParameters(ObjectName);
 			string Property;
-			string WmiPath = "\\\\.\\root\\FenneVel\\SwimManager:NetworkObject."
-				+ "ObjectName" + "=\"" + ObjectName + "\"";
+			string WmiPath = NetworkObjectPath + "."
+				+ strObjectName + "=\"" + ObjectName + "\"";
 			ManagementObject MgntObj = new ManagementObject(WmiPath);
 			for(int i = 0;i < WriteFlag.Length;i++)
 			{

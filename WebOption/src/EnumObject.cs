@@ -768,7 +768,7 @@ namespace WebOption
 						TableCell tcLink1 = new TableCell();
 						HyperLink hprLink = new HyperLink();
 						hprLink.Text = EncodeCellText(NOList[Row,0]);
-						string href = "./FrameNOEnum.aspx?" + strListType + "=" + strChildDevice;
+						string href = FrameNOEnumURL + "?" + strListType + "=" + strChildDevice;
 						href = href + "&" + strObjectName + "=" + Server.UrlEncode(arrObjectName[Row].ToString());
 						hprLink.NavigateUrl = href;
 						hprLink.Target = "_blank";
@@ -787,7 +787,7 @@ namespace WebOption
 					TableCell tcLink2 = new TableCell();
 					HyperLink hprLink = new HyperLink();
 					hprLink.Text = EncodeCellText(NOList[Row,0]);
-					string href = "JavaScript:WindowOpen('./DetailObjectForm.aspx?ObjectName=" + arrObjectName[Row].ToString() + "&" + strListType + "=" + ListType + "')";
+					string href = "JavaScript:WindowOpen('" + DetailObjectFormURL + "?" + strObjectName + "=" + arrObjectName[Row].ToString() + "&" + strListType + "=" + ListType + "')";
 					hprLink.NavigateUrl = href;
 					tcLink2.Controls.Add(hprLink);
 					tr.Cells.Add(tcLink2);
@@ -834,7 +834,7 @@ namespace WebOption
 		{
 			HyperLink hprLink = new HyperLink();
 			hprLink.Text = EncodeCellText(DisplayName);
-			string href = "JavaScript:WindowOpen('./DetailObjectForm.aspx?ObjectName=" + Server.UrlEncode(ObjectName) + "&" + strListType + "=" + Type + "')";
+			string href = "JavaScript:WindowOpen('" + DetailObjectFormURL + "?" + strObjectName + "=" + Server.UrlEncode(ObjectName) + "&" + strListType + "=" + Type + "')";
 			hprLink.NavigateUrl = href;
 			cell.Controls.Add(hprLink);
 		}
@@ -843,7 +843,7 @@ namespace WebOption
 		{
 			HyperLink hprLink = new HyperLink();
 			hprLink.Text = EncodeCellText(DisplayName);
-			string href = "JavaScript:WindowOpen('./DetailObjectForm.aspx?ObjectName=" + Server.UrlEncode(ObjectName) + "&" + strEngineID + "=" + EngineID + "&" + strEngineBoots + "=" + EngineBoots + "&" + strListType + "=" + Type + "&" + strNode + "=" + node + "')";
+			string href = "JavaScript:WindowOpen('" + DetailObjectFormURL + "?" + strObjectName + "=" + Server.UrlEncode(ObjectName) + "&" + strEngineID + "=" + EngineID + "&" + strEngineBoots + "=" + EngineBoots + "&" + strListType + "=" + Type + "&" + strNode + "=" + node + "')";
 			hprLink.NavigateUrl = href;
 			cell.Controls.Add(hprLink);
 		}

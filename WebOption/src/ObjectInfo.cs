@@ -1151,7 +1151,7 @@ namespace WebOption
 					break;
 				case (int)ActionFilterNum.ActionID:
 					//ActionCommandObjectのIdentifierを取得し、変換
-					string querryStr = "\\\\.\\root\\FenneVel\\SwimManager:ActionCommand.Identifier=\"" + ConvertParameters(Target) + "\"";
+					string querryStr = ActionCommandPath + ".Identifier=\"" + ConvertParameters(Target) + "\"";
 					wmiObject = new ManagementObject(querryStr);
 					try
 					{
