@@ -30,7 +30,13 @@ namespace EnumDetail
 		protected string strSetSuccess = "SetSuccess";
 		protected string strSetFailure = "SetFailure";
 
-		protected int[] ActionFilterTitleList = new int[]{5,4,9,6,7,8};
+		protected int[] ActionFilterTitleList = new int[]{
+			(int)ActionFilterNum.LogSubType,
+			(int)ActionFilterNum.LogType,
+			(int)ActionFilterNum.ActionID,
+			(int)ActionFilterNum.InternalName,
+			(int)ActionFilterNum.Address,
+			(int)ActionFilterNum.SysObjectID};
 		protected int[] ActionFilterSelectedList = new int[]{1,1,1,1,1,1};
 		protected System.Web.UI.WebControls.Label WarningLabel;
 		protected System.Web.UI.WebControls.Label FormTitleLabel;

@@ -31,11 +31,36 @@ namespace EnumDetail
 		private string strSetFailure = "SetFailure";
 
 		private int[] DeviceTitleListNum = 
-							new int[]{1,8,10,2,4,7,6,3,30,34,20,21,5,23,22,16,0};
+							new int[]{
+								(int)NetworkObjectNum.DisplayName,
+								(int)NetworkObjectNum.ObjectType,
+								(int)NetworkObjectNum.NodeStatus,
+								(int)NetworkObjectNum.DNSName,
+								(int)NetworkObjectNum.IpAddress,
+								(int)NetworkObjectNum.SubnetMask,
+								(int)NetworkObjectNum.Ipv6Address,
+								(int)NetworkObjectNum.MacAddress,
+								(int)NetworkObjectNum.PollingInterval,
+								(int)NetworkObjectNum.SnmpVersion,
+								(int)NetworkObjectNum.ReadSNMPParameterName,
+								(int)NetworkObjectNum.WriteSNMPParameterName,
+								(int)NetworkObjectNum.TrapAddress,
+								(int)NetworkObjectNum.SysName,
+								(int)NetworkObjectNum.SysObjectID,
+								(int)NetworkObjectNum.DeviceNumber,
+								(int)NetworkObjectNum.Description};
 		private int[] DeviceSelectedList =
 							new int[]{1,1,1,1,1,0,1,1,0,0,0,0,1,0,0,0,1};	
 		private int[] PortTitleListNum = 
-							new int[]{1,11,17,4,3,7,12,0};
+							new int[]{
+								(int)NetworkObjectNum.DisplayName,
+								(int)NetworkObjectNum.PortStatus,
+								(int)NetworkObjectNum.PortNumber,
+								(int)NetworkObjectNum.IpAddress,
+								(int)NetworkObjectNum.MacAddress,
+								(int)NetworkObjectNum.SubnetMask,
+								(int)NetworkObjectNum.PortType,
+								(int)NetworkObjectNum.Description};
 		private int[] PortSelectedList =
 							new int[]{1,1,1,1,1,1,1,1,1,1};
 		private int[] NodeSelectedList =

@@ -70,11 +70,11 @@ namespace WebOption
 			for(int i = 0;i < TitleNum.Length;i++)
 			{
 				string Property = strNetworkObject[TitleNum[i]];
-				if((TitleNum[i] == 4) || (TitleNum[i] == 5))
+				if((TitleNum[i] == (int)NetworkObjectNum.IpAddress) || (TitleNum[i] == (int)NetworkObjectNum.TrapAddress))
 				{
 					string EnableAddr = "";
 					string DisableAddr = "";
-					string [] Addresses = MgntObj[strNetworkObject[4]] as string [];
+					string [] Addresses = MgntObj[strNetworkObject[(int)NetworkObjectNum.IpAddress]] as string [];
 					if(Addresses.Length > 0)
 					{
 						EnableAddr = Addresses[0];
@@ -89,7 +89,7 @@ namespace WebOption
 						}
 					}
 
-					if(TitleNum[i] == 4)
+					if(TitleNum[i] == (int)NetworkObjectNum.IpAddress)
 					{
 						Object[i] = EnableAddr;
 					}
@@ -98,10 +98,10 @@ namespace WebOption
 						Object[i] = DisableAddr;
 					}
 				}
-				else if(TitleNum[i] == 6)
+				else if(TitleNum[i] == (int)NetworkObjectNum.Ipv6Address)
 				{
 					string Ipv6Address = "";
-					string [] Ipv6Addresses = MgntObj[strNetworkObject[6]] as string [];
+					string [] Ipv6Addresses = MgntObj[strNetworkObject[(int)NetworkObjectNum.Ipv6Address]] as string [];
 					if (Ipv6Addresses.Length > 0)
 					{
 						Ipv6Address += Ipv6Addresses[0];
@@ -194,16 +194,16 @@ namespace WebOption
 			for(int i = 0;i < TitleNum.Length;i++)
 			{
 				string Property = strActionFilter[TitleNum[i]];
-				if(TitleNum[i] == 6)
+				if(TitleNum[i] == (int)ActionFilterNum.InternalName)
 				{
 					ActionFilter[i] = itod(MgntObj[Property].ToString());
 				}
-				else if(TitleNum[i] == 5)
+				else if(TitleNum[i] == (int)ActionFilterNum.LogSubType)
 				{
-					int AllFlag = int.Parse(MgntObj[strActionFilter[1]].ToString());
+					int AllFlag = int.Parse(MgntObj[strActionFilter[(int)ActionFilterNum.Availables]].ToString());
 					if((AllFlag & 512) != 0)
 					{
-						ActionFilter[i] = MgntObj[strActionFilter[10]].ToString();
+						ActionFilter[i] = MgntObj[strActionFilter[(int)ActionFilterNum.TrapName]].ToString();
 					}
 					else
 					{
@@ -228,7 +228,7 @@ namespace WebOption
 			string [] SNMPParameter = new string [TitleNum.Length];
 			for(int i = 0;i < TitleNum.Length;i++)
 			{
-				if((TitleNum[i] == 35)||(TitleNum[i] == 36))
+				if((TitleNum[i] == (int)NetworkObjectNum.SNMPv3EngineID)||(TitleNum[i] == (int)NetworkObjectNum.SNMPv3EngineBoots))
 				{
 					SNMPParameter[i] = "";
 				}

@@ -170,19 +170,19 @@ namespace WebOption
 
 		private string CheckObjectType(int ObjectType)
 		{
-			if(ObjectType == 1 || ObjectType == 2 || ObjectType == 3 || ObjectType == 4)
+			if(ObjectType == (int)NodeType.MacNode || ObjectType == (int)NodeType.IpNode || ObjectType == (int)NodeType.SnmpNode || ObjectType == (int)NodeType.ConnectorNode)
 			{
 				return strDevice;
 			}
-			else if(ObjectType == 7)
+			else if(ObjectType == (int)NodeType.StackObject)
 			{
 				return strStack;
 			}
-			else if(ObjectType == 8)
+			else if(ObjectType == (int)NodeType.ChassisObject)
 			{
 				return strChassis;
 			}
-			else if(ObjectType == 9)
+			else if(ObjectType == (int)NodeType.SlotObject)
 			{
 				return strSlot;
 			}
@@ -230,11 +230,11 @@ namespace WebOption
 					for(int k = 0; k < TitleNum.Length; k++)
 					{
 						string titleName = strNetworkObject[TitleNum[k]];		
-						if(TitleNum[k] == 4 || TitleNum[k] == 5)
+						if(TitleNum[k] == (int)NetworkObjectNum.IpAddress || TitleNum[k] == (int)NetworkObjectNum.TrapAddress)
 						{
 							string strIpAddress = "";
 							string strIpAddress2 = "";		
-							string[] strIP = NetworkObjects[j].GetPropertyValue(strNetworkObject[4]) as string[];
+							string[] strIP = NetworkObjects[j].GetPropertyValue(strNetworkObject[(int)NetworkObjectNum.IpAddress]) as string[];
 							if(strIP.Length > 0)
 							{
 								strIpAddress = strIP[0];
@@ -243,7 +243,7 @@ namespace WebOption
 									strIpAddress2 = strIpAddress2 + strIP[m] + "<br>";
 								}
 							}
-							if(TitleNum[k] == 4)
+							if(TitleNum[k] == (int)NetworkObjectNum.IpAddress)
 							{
 								alObjectInfo.Add(strIpAddress);
 							}
@@ -254,7 +254,7 @@ namespace WebOption
 						}
 						else
 						{
-							if(titleName == strNetworkObject[6]) // dupulex
+							if(titleName == strNetworkObject[(int)NetworkObjectNum.Ipv6Address])
 							{
 								string singleResult = "";								
 								string[] result = NetworkObjects[j].GetPropertyValue(titleName) as string[];
@@ -264,11 +264,11 @@ namespace WebOption
 								}
 								alObjectInfo.Add(singleResult);
 							}
-							else if(TitleNum[k] == 20 || TitleNum[k] == 21) // snmpparam
+							else if(TitleNum[k] == (int)NetworkObjectNum.ReadSNMPParameterName || TitleNum[k] == (int)NetworkObjectNum.WriteSNMPParameterName) // snmpparam
 							{
 								string paramName = "";
-								int ObjectType = (int)NetworkObjects[j].GetPropertyValue(strNetworkObject[8]);
-								if(ObjectType == 3 || ObjectType == 4)
+								int ObjectType = (int)NetworkObjects[j].GetPropertyValue(strNetworkObject[(int)NetworkObjectNum.ObjectType]);
+								if(ObjectType == (int)NodeType.SnmpNode || ObjectType == (int)NodeType.ConnectorNode)
 								{
 									string paramValue = NetworkObjects[j].GetPropertyValue(titleName).ToString();
 									if(paramValue != "")
@@ -279,7 +279,7 @@ namespace WebOption
 								
 								alObjectInfo.Add(paramName);
 							}
-							else if(TitleNum[k] == 16) // children
+							else if(TitleNum[k] == (int)NetworkObjectNum.DeviceNumber) // children
 							{
 								// 자식의 갯수를 return
 								int NONum = GetChildrenNum(NetworkObjects[j].GetPropertyValue(strObjectName).ToString());
@@ -295,16 +295,16 @@ namespace WebOption
 					aObjectName = Server.UrlEncode(aObjectName);
 					arrObjectName.Add(aObjectName);
 
-					string aReadParameterName = NetworkObjects[j].GetPropertyValue(strNetworkObject[20]).ToString();					
+					string aReadParameterName = NetworkObjects[j].GetPropertyValue(strNetworkObject[(int)NetworkObjectNum.ReadSNMPParameterName]).ToString();					
 					aReadParameterName = URLEncodeForJS(aReadParameterName);
 					arrReadSNMPParameter.Add(aReadParameterName);
 
-					string aWriteParameterName = NetworkObjects[j].GetPropertyValue(strNetworkObject[21]).ToString();
+					string aWriteParameterName = NetworkObjects[j].GetPropertyValue(strNetworkObject[(int)NetworkObjectNum.WriteSNMPParameterName]).ToString();
 					aWriteParameterName = URLEncodeForJS(aWriteParameterName); 
 					arrWriteSNMPParameter.Add(aWriteParameterName);
 
-					arrEngineID.Add(NetworkObjects[j].GetPropertyValue(strNetworkObject[35]));
-					arrEngineBoots.Add(NetworkObjects[j].GetPropertyValue(strNetworkObject[36]));
+					arrEngineID.Add(NetworkObjects[j].GetPropertyValue(strNetworkObject[(int)NetworkObjectNum.SNMPv3EngineID]));
+					arrEngineBoots.Add(NetworkObjects[j].GetPropertyValue(strNetworkObject[(int)NetworkObjectNum.SNMPv3EngineBoots]));
 
 					arrObjectType.Add(NetworkObjects[j].GetPropertyValue(objectType));	
 					ListNum++;
@@ -364,7 +364,7 @@ namespace WebOption
 
 			if(ChildrenObjects.Length != 0)
 			{
-				string objectType = strNetworkObject[8];
+				string objectType = strNetworkObject[(int)NetworkObjectNum.ObjectType];
 			
 				string result_type = CheckObjectType((int)ChildrenObjects[0].GetPropertyValue(objectType));
 				if(result_type == strDevice)
@@ -397,7 +397,7 @@ namespace WebOption
 			{
 				if(FindChar != "")
 				{
-					string ObjectDisplayName = aChildrenObject[strNetworkObject[1]] as string;
+					string ObjectDisplayName = aChildrenObject[strNetworkObject[(int)NetworkObjectNum.DisplayName]] as string;
 					if(ObjectDisplayName.ToLower().IndexOf(FindChar.ToLower()) == NotFind)
 					{
 						continue;
@@ -410,11 +410,11 @@ namespace WebOption
 					{
 						titleName = strNetworkObject[TitleNum[i]];
 					}					
-					if(TitleNum[i] == 4 || TitleNum[i] == 5)
+					if(TitleNum[i] == (int)NetworkObjectNum.IpAddress || TitleNum[i] == (int)NetworkObjectNum.TrapAddress)
 					{
 						string strIpAddress = "";
 						string strIpAddress2 = "";
-						string[] strIP = aChildrenObject[strNetworkObject[4]] as string[];
+						string[] strIP = aChildrenObject[strNetworkObject[(int)NetworkObjectNum.IpAddress]] as string[];
 						if(strIP.Length > 0)
 						{
 							strIpAddress = strIP[0];
@@ -423,7 +423,7 @@ namespace WebOption
 								strIpAddress2 = strIpAddress2 + strIP[j] + "<br>";
 							}			
 						}
-						if(TitleNum[i] == 4)
+						if(TitleNum[i] == (int)NetworkObjectNum.IpAddress)
 						{
 							NInfo.Add(strIpAddress);
 						}
@@ -432,33 +432,33 @@ namespace WebOption
 							NInfo.Add(strIpAddress2);
 						}
 					}
-					else if(TitleNum[i] == 6) // dupulex
+					else if(TitleNum[i] == (int)NetworkObjectNum.Ipv6Address)
 					{						
 						string singleResult = "";
-						string[] result = aChildrenObject[strNetworkObject[6]] as string[];
+						string[] result = aChildrenObject[strNetworkObject[(int)NetworkObjectNum.Ipv6Address]] as string[];
 						for(int j = 0; j < result.Length; j++)
 						{
 							singleResult = singleResult + result[j] + "<br>";
 						}
 						NInfo.Add(singleResult);
 					}
-					else if(TitleNum[i] == 12) // link type
+					else if(TitleNum[i] == (int)NetworkObjectNum.PortType) // link type
 					{
-						int LinkType = (int)aChildrenObject[strNetworkObject[8]];
+						int LinkType = (int)aChildrenObject[strNetworkObject[(int)NetworkObjectNum.ObjectType]];
 						string resultName = "";
-						if(LinkType == 5)
+						if(LinkType == (int)NodeType.PortObject)
 						{
-							titleName = strNetworkObject[12];
+							titleName = strNetworkObject[(int)NetworkObjectNum.PortType];
 							resultName = rmPortType.GetString(aChildrenObject[titleName].ToString()); 
 						}
 						else
 						{
-							titleName = strNetworkObject[8];
+							titleName = strNetworkObject[(int)NetworkObjectNum.ObjectType];
 							resultName = rmNetworkObject.GetString(aChildrenObject[titleName].ToString());
 						}
 						NInfo.Add(resultName);
 					}
-					else if(TitleNum[i] == 16) // children
+					else if(TitleNum[i] == (int)NetworkObjectNum.DeviceNumber) // children
 					{
 						int ChildrenNum = GetChildrenNum(aChildrenObject.GetPropertyValue(strObjectName).ToString());
 						NInfo.Add(ChildrenNum);
@@ -469,11 +469,11 @@ namespace WebOption
 					}
 				}
 				arrObjectName.Add(Server.UrlEncode(aChildrenObject[strObjectName].ToString()));
-				arrObjectType.Add(aChildrenObject[strNetworkObject[8]]);
-				arrReadSNMPParameter.Add(URLEncodeForJS(aChildrenObject[strNetworkObject[20]].ToString()));
-				arrWriteSNMPParameter.Add(URLEncodeForJS(aChildrenObject[strNetworkObject[21]].ToString()));
-				arrEngineID.Add(aChildrenObject[strNetworkObject[35]]);
-				arrEngineBoots.Add(aChildrenObject[strNetworkObject[36]]);
+				arrObjectType.Add(aChildrenObject[strNetworkObject[(int)NetworkObjectNum.ObjectType]]);
+				arrReadSNMPParameter.Add(URLEncodeForJS(aChildrenObject[strNetworkObject[(int)NetworkObjectNum.ReadSNMPParameterName]].ToString()));
+				arrWriteSNMPParameter.Add(URLEncodeForJS(aChildrenObject[strNetworkObject[(int)NetworkObjectNum.WriteSNMPParameterName]].ToString()));
+				arrEngineID.Add(aChildrenObject[strNetworkObject[(int)NetworkObjectNum.SNMPv3EngineID]]);
+				arrEngineBoots.Add(aChildrenObject[strNetworkObject[(int)NetworkObjectNum.SNMPv3EngineBoots]]);
 			}
 			int index = 0;
 			string[,] TotalInfo = new string[arrObjectType.Count, TitleNum.Length];
@@ -512,16 +512,16 @@ namespace WebOption
 				for(int i = 0; i < TitleNum.Length; i++)
 				{
 					string filterTitle = strActionFilter[TitleNum[i]];
-					if(TitleNum[i] == 6) // name
+					if(TitleNum[i] == (int)ActionFilterNum.InternalName) // name
 					{
 						alObjectInfo.Add(FilterName);
 					}
-					else if(TitleNum[i] == 5) // sense
+					else if(TitleNum[i] == (int)ActionFilterNum.LogSubType) // sense
 					{
-						int FilterFlags = int.Parse(aFilter[strActionFilter[1]].ToString());						
+						int FilterFlags = int.Parse(aFilter[strActionFilter[(int)ActionFilterNum.Availables]].ToString());						
 						if((FilterFlags & 0x200) != 0) // PortSenseSource
 						{
-							alObjectInfo.Add(aFilter[strActionFilter[10]].ToString()); // PortSenseSource
+							alObjectInfo.Add(aFilter[strActionFilter[(int)ActionFilterNum.TrapName]].ToString()); // PortSenseSource
 						}
 						else
 						{
@@ -595,7 +595,7 @@ namespace WebOption
 			{
 				for(int i = 0; i < LogObject.LogTitle.Length; i++)
 				{
-					if(LogObject.LogTitle[i] == 4) // trap oid?
+					if(LogObject.LogTitle[i] == (int)LogObjectNum.LogSubType) // trap oid?
 					{
 						string trapType = result[strLogObject[LogObject.LogTitle[i]]].ToString();
 						if(trapType != enterpriseTrap)
@@ -604,7 +604,7 @@ namespace WebOption
 						}
 						else
 						{
-							LogArray.Add(result[strLogObject[12]]);
+							LogArray.Add(result[strLogObject[(int)LogObjectNum.TrapName]]);
 						}
 					}
 					else
@@ -762,8 +762,8 @@ namespace WebOption
 
 				if(ListType == strParentDevice || ListType == strChildDevice)
 				{
-					if((int)arrObjectType[Row] == 5 || (int)arrObjectType[Row] == 4 || (int)arrObjectType[Row] == 7
-						|| (int)arrObjectType[Row] == 8 || (int)arrObjectType[Row] == 9)
+					if((int)arrObjectType[Row] == (int)NodeType.PortObject || (int)arrObjectType[Row] == (int)NodeType.ConnectorNode || (int)arrObjectType[Row] == (int)NodeType.StackObject
+						|| (int)arrObjectType[Row] == (int)NodeType.ChassisObject || (int)arrObjectType[Row] == (int)NodeType.SlotObject)
 					{
 						TableCell tcLink1 = new TableCell();
 						HyperLink hprLink = new HyperLink();
@@ -806,11 +806,11 @@ namespace WebOption
 
 		private void SetCell(TableCell cell, string displayName, int nTitle, int index)
 		{
-			if(nTitle == 20)
+			if(nTitle == (int)NetworkObjectNum.ReadSNMPParameterName)
 			{
 				SetLinkCell(cell, arrReadSNMPParameter[index].ToString(), displayName, arrEngineID[index].ToString(), arrEngineBoots[index].ToString(), strSNMPParam, strDevice);
 			}
-			else if(nTitle == 21)
+			else if(nTitle == (int)NetworkObjectNum.WriteSNMPParameterName)
 			{
 				SetLinkCell(cell, arrWriteSNMPParameter[index].ToString(), displayName, arrEngineID[index].ToString(), arrEngineBoots[index].ToString(), strSNMPParam, strDevice);
 			}

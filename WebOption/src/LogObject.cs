@@ -104,10 +104,10 @@ namespace WebOption
 
 			switch(TitleNumber)
 			{
-				case 3: //ログ種別 ex 1,2,...
+				case (int)LogObjectNum.LogType: //ログ種別 ex 1,2,...
 					rtnString = LogTypeRM.GetString(Target);
 					break;
-				case 4: //イベント番号 ex 1
+				case (int)LogObjectNum.LogSubType: //イベント番号 ex 1
 					if(Double.TryParse(Target, System.Globalization.NumberStyles.Any, System.Globalization.NumberFormatInfo.InvariantInfo,out conv_num)==true)
 					{
 						rtnString = GetLogSubType(Target, InterfaceVersion);
@@ -116,16 +116,16 @@ namespace WebOption
 						rtnString = Target;
 					}
 					break;
-				case 5: //オブジェクト種別 ex 1,2,...
+				case (int)LogObjectNum.TargetType: //オブジェクト種別 ex 1,2,...
 					rtnString = ObjectTypeRM.GetString(Target);
 					break;
-				case 7: //送信元/相手先 ex 127.0.0.1(192.168.100.1 192.168.200.100)
+				case (int)LogObjectNum.DisplayName: //送信元/相手先 ex 127.0.0.1(192.168.100.1 192.168.200.100)
 					rtnString = Server.HtmlEncode(Target);
 					break;
-				case 10: //オブジェクト ex SwitchPPPAuthenticationMode
+				case (int)LogObjectNum.Message: //オブジェクト ex SwitchPPPAuthenticationMode
 					rtnString = Server.HtmlEncode(Target);
 					break;
-				case 2: //時刻
+				case (int)LogObjectNum.Time: //時刻
 					rtnString = FormatTime(Target);
 					break;
 				default:
@@ -226,6 +226,14 @@ namespace WebOption
 			set{this.ObjectTypeNum = value;}
 		}
 
-		public static int[] LogTitle = new int[]{0,2,3,4,5,7,10}; //一覧に必要な場所
+		public static int[] LogTitle = new int[]{
+			(int)LogObjectNum.Identifier,
+			(int)LogObjectNum.Time,
+			(int)LogObjectNum.LogType,
+			(int)LogObjectNum.LogSubType,
+			(int)LogObjectNum.TargetType,
+			(int)LogObjectNum.DisplayName,
+			(int)LogObjectNum.Message
+		}; //一覧に必要な場所
 	}
 }

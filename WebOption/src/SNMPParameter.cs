@@ -29,29 +29,29 @@ namespace WebOption
 		//URL引き渡し用
 		protected string node;
 
-		protected int[] SNMPParamTitleList = new int[]{	1,//新
-														3,
-														6,//辞書
-														4,//ユーザ名
-														5,//認証パスワード
-														7,//暗号キー
-														8,//認証プロトコル
-														9,//暗号プロトコル
-														10,//アプリケーション 
-														35,//追加
-														2};//時刻
+		protected int[] SNMPParamTitleList = new int[]{	(int)SNMPParameterNum.DisplayName,
+														(int)SNMPParameterNum.Community,
+														(int)SNMPParameterNum.SecurityLevel,
+														(int)SNMPParameterNum.UserName,
+														(int)SNMPParameterNum.ContextName,
+														(int)SNMPParameterNum.AuthPassword,
+														(int)SNMPParameterNum.AuthProtocol,
+														(int)SNMPParameterNum.PrivPassword,
+														(int)SNMPParameterNum.PrivProtocol,
+														(int)NetworkObjectNum.SNMPv3EngineID,
+														(int)SNMPParameterNum.Description};
 
-		protected int[] SNMPParamWriteFlag = new int[]{	0,//新
-														0,
-														0,//辞書V
-														0,//ユーザ名V
-														0,//認証パスワードV
-														0,//暗号キーV
-														0,//認証プロトコルV
-														0,//暗号プロトコルV
-														0,//アプリケーション V
-														0,
-														0};//時刻	V
+		protected int[] SNMPParamWriteFlag = new int[]{	0,//DisplayName
+														0,//Community
+														0,//SecurityLevel
+														0,//UserName
+														0,//ContextName
+														0,//AuthPassword
+														0,//AuthProtocol
+														0,//PrivPassword
+														0,//PrivProtocol
+														0,//SNMPv3EngineID
+														0};//Description
 
 		protected int InterfaceVersion;//追加
 
@@ -100,30 +100,30 @@ namespace WebOption
 
 			switch(TitleNumber)
 			{
-				case 6: //MIBの読み込み ex 新規
+				case (int)SNMPParameterNum.SecurityLevel:
 				{
 					ResourceManager SecurityLRM = new ResourceManager("GetSetlib.SNMPSecurityLevel",typeof(SNMPParameter).Assembly);
 					rtnString = SecurityLRM.GetString(Target);
 					break;
 				}
-				case 8: //認証プロトコル ex 新規
+				case (int)SNMPParameterNum.AuthProtocol: //認証プロトコル
 				{
 					ResourceManager SecurityLRM = new ResourceManager("GetSetlib.SNMPAuthProtocol",typeof(SNMPParameter).Assembly);
 					rtnString = SecurityLRM.GetString(Target);
 					break;
 				}
-				case 10: //暗号プロトコル ex 新規
+				case (int)SNMPParameterNum.PrivProtocol: //暗号プロトコル
 				{
 					ResourceManager SecurityLRM = new ResourceManager("GetSetlib.SNMPPrivProtocol",typeof(SNMPParameter).Assembly);
 					rtnString = SecurityLRM.GetString(Target);
 					break;
 				}
-				case 35: //SNMPエンジンID ex 20ケタの16進数
+				case (int)NetworkObjectNum.SNMPv3EngineID: //SNMPエンジンID ex 20ケタの16進数
 				{
 					rtnString = EngineID;
 					break;
 				}
-				case 36: //SNMPエンジンブーツ(x) ex 4億
+				case (int)NetworkObjectNum.SNMPv3EngineBoots: //SNMPエンジンブーツ(x) ex 4億
 				{
 					rtnString = EngineBoots;
 					break;
@@ -217,7 +217,7 @@ namespace WebOption
 			//言語設定に合わせてイベント名などを変更する
 			for(int i = 0 ; i < TitleNum.Length ; i++)
 			{
-				if (TitleNum[i] == 35 || TitleNum[i] == 36) TitleName[i] = ControlUnitLRM.GetString(TitleNum[i].ToString());
+				if (TitleNum[i] == (int)NetworkObjectNum.SNMPv3EngineID || TitleNum[i] == (int)NetworkObjectNum.SNMPv3EngineBoots) TitleName[i] = ControlUnitLRM.GetString(TitleNum[i].ToString());
 				else
 					TitleName[i] = ObjectLRM.GetString(TitleNum[i].ToString());
 			}
